@@ -173,7 +173,9 @@ public class GameController : MonoBehaviour, IPointerDownHandler, IDragHandler
             MoveData moveData = core.MoveDataList[i];
             spriteArray[moveData.originalLoc.RIndex, moveData.originalLoc.CIndex].MoveEffect(bgTfArray[moveData.targetLoc.RIndex, moveData.targetLoc.CIndex].position);
             // Moves the sprite reference along with its animation so that spriteArray mirrors
-            // core.Map for ChangeMap.
+            // core.Map for ChangeMap; the sprite it replaces (a merge partner, or a saved empty
+            // cell's tile) is destroyed.
+            if (spriteArray[moveData.targetLoc.RIndex, moveData.targetLoc.CIndex] != null) Destroy(spriteArray[moveData.targetLoc.RIndex, moveData.targetLoc.CIndex].gameObject);
             spriteArray[moveData.targetLoc.RIndex, moveData.targetLoc.CIndex]=spriteArray[moveData.originalLoc.RIndex,moveData.originalLoc.CIndex];
             spriteArray[moveData.originalLoc.RIndex,moveData.originalLoc.CIndex]=null;
         }
