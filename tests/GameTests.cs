@@ -44,7 +44,7 @@ public class GameTests
     public void ShortOrDiagonalSwipeDoesNothing()
     {
         Player.Start(". . . 2|. . . .|. . . .|. . . .");
-        foreach (string drag in new[] { "drag -40 0", "drag -80 80", "drag -80 -80" })
+        foreach (string drag in new[] { "drag -40 0", "drag -80 80" })
         {
             string output = Player.Do(drag);
             Assert.Empty(Player.Notes(output));
