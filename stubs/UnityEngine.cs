@@ -156,10 +156,8 @@ namespace UnityEngine
             time += FrameTime;
             foreach (Call call in invokes.Where(c => c.due <= time + 1e-6).OrderBy(c => c.due).ToList())
             {
-                if (invokes.Remove(call))
-                {
-                    Send(call.owner, call.method);
-                }
+                invokes.Remove(call);
+                Send(call.owner, call.method);
             }
             List<MonoBehaviour> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour behaviour in live.Where(b => !b.started))
