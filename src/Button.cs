@@ -218,12 +218,13 @@ public class Button : MonoBehaviour
 
         isButtonArea = true;
 
+        // The style panel is closed before the flag is set, as its close returns while it is set.
+        GetStyleAreaOut();
+
         isAreaMove = true;
 
         iTween.MoveTo(menuArea.gameObject, iTween.Hash(
             "position", center.position, "time", 0.8f));
-
-        GetStyleAreaOut();
 
 
 

@@ -160,6 +160,7 @@ public class GameController : MonoBehaviour, IPointerDownHandler, IDragHandler
                 int? number;Location? loc;
                 number=PlayerPrefs.GetInt("Arr"+r.ToString()+c.ToString(),0);
                 core.GenerateSaveNumber(number.Value,out loc,r,c);
+                if(number.Value==0) continue;//空位不生成方块
                 NumberSprite spriteItem=CreateNumberSprite(loc.Value,number.Value);//在存档位置创建一个节点组件
                 spriteArray[r, c]=spriteItem;
                 spriteItem.CreateEffect();
@@ -173,8 +174,7 @@ public class GameController : MonoBehaviour, IPointerDownHandler, IDragHandler
             MoveData moveData = core.MoveDataList[i];
             spriteArray[moveData.originalLoc.RIndex, moveData.originalLoc.CIndex].MoveEffect(bgTfArray[moveData.targetLoc.RIndex, moveData.targetLoc.CIndex].position);
             // Moves the sprite reference along with its animation so that spriteArray mirrors
-            // core.Map for ChangeMap; the sprite it replaces (a merge partner, or a saved empty
-            // cell's tile) is destroyed.
+            // core.Map for ChangeMap; the sprite it replaces (a merge partner) is destroyed.
             if (spriteArray[moveData.targetLoc.RIndex, moveData.targetLoc.CIndex] != null) Destroy(spriteArray[moveData.targetLoc.RIndex, moveData.targetLoc.CIndex].gameObject);
             spriteArray[moveData.targetLoc.RIndex, moveData.targetLoc.CIndex]=spriteArray[moveData.originalLoc.RIndex,moveData.originalLoc.CIndex];
             spriteArray[moveData.originalLoc.RIndex,moveData.originalLoc.CIndex]=null;

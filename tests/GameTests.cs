@@ -61,6 +61,7 @@ public class GameTests
         Assert.True(Host.quitRequested);
         string resumed = Player.Relaunch();
         Assert.Equal(Player.Board(played), Player.Board(resumed));
+        Assert.Equal(3, Scene0.Current.controller.map.childCount);
         Assert.StartsWith("Score: 4  Top:4", Player.Line(resumed, "Score:"));
     }
 
@@ -176,8 +177,10 @@ public class GameTests
         Assert.False(Player.InView(Player.Do("styles back"), "style"));
         Assert.True(Player.InView(Player.Do("themes"), "theme"));
         Assert.False(Player.InView(Player.Do("themes back"), "theme"));
+        Player.Do("styles");
         string back = Player.Do("back");
         Assert.False(Player.InView(back, "menu"));
+        Assert.False(Player.InView(back, "style"));
         Assert.False(Player.InView(Player.Wait(), "mini"));
     }
 
