@@ -117,10 +117,10 @@ public class GameController : MonoBehaviour, IPointerDownHandler, IDragHandler
     }
     RectTransform CreateBackgroundSprite(Location loc)//生成背景sprite，并给其Transform组件
     {
-        GameObject backgorund = new GameObject(loc.RIndex.ToString()+loc.CIndex);
-        backgorund.AddComponent<Image>().sprite = manager.GetChess();
-        backgorund.transform.SetParent(main.transform, false);
-        return backgorund.GetComponent<RectTransform>();
+        GameObject background = new GameObject(loc.RIndex.ToString()+loc.CIndex);
+        background.AddComponent<Image>().sprite = manager.GetChess();
+        background.transform.SetParent(main.transform, false);
+        return background.GetComponent<RectTransform>();
     }
     void InitBackground()//生成背景图
     {
@@ -138,7 +138,7 @@ public class GameController : MonoBehaviour, IPointerDownHandler, IDragHandler
         go.AddComponent<Image>();
         go.transform.SetParent(map, false);
         NumberSprite numberSprite = go.AddComponent<NumberSprite>();
-        numberSprite.managar = manager;
+        numberSprite.manager = manager;
         // The tile is placed on the position and width of the background cell at the same row and
         // column.
         numberSprite.Init(number,bgTfArray[loc.RIndex,loc.CIndex].position,bgTfArray[loc.RIndex,loc.CIndex].sizeDelta.x);

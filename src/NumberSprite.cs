@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class NumberSprite : MonoBehaviour
 {
-    public Manager managar;//关卡配置
+    public Manager manager;//关卡配置
     Image image;
 
     public void Init(int number, Vector3 position, float width)//初始化方块
@@ -20,7 +20,7 @@ public class NumberSprite : MonoBehaviour
 
     public void SetImage(int number)//设置数字图片
     {
-        image.sprite = managar.GetImage(number);
+        image.sprite = manager.GetImage(number);
     }
 
     public void CreateEffect()//生成动画
