@@ -58,9 +58,9 @@ public class Button : MonoBehaviour
     /// Counts taps on the delete button; the second tap deletes, and opening or closing a panel
     /// resets it.
     /// </summary>
-    private int isDelNum;
-    private int i;
-    private int j;
+    private int deleteTaps;
+    private int savedScore;
+    private int savedArr;
     /// <summary>
     /// 
     /// 静音、动画设置在Awake调用数据，防止画面卡顿
@@ -156,9 +156,9 @@ public class Button : MonoBehaviour
 
     public void IsDelete()
     {
-        isDelNum++;
+        deleteTaps++;
         DelText.text = "确定？";
-        if (isDelNum >= 2)
+        if (deleteTaps >= 2)
         {
             Delete();
         }
@@ -231,7 +231,7 @@ public class Button : MonoBehaviour
         // 交互到下一页面
         PlayerPrefs.Save();
 
-        isDelNum = 0;
+        deleteTaps = 0;
         DelText.text = "删档";
 
         if (PlayerPrefs.GetInt("isScale", 1) == 1)
@@ -257,7 +257,7 @@ public class Button : MonoBehaviour
 
         Invoke("AreaNotMove", 0.8f);
 
-        isDelNum = 0;
+        deleteTaps = 0;
         DelText.text = "删档";
     }
 
@@ -291,7 +291,7 @@ public class Button : MonoBehaviour
 
         Invoke("AreaNotMove", 0.8f);
 
-        isDelNum = 0;
+        deleteTaps = 0;
         DelText.text = "删档";
     }
 
@@ -361,8 +361,8 @@ public class Button : MonoBehaviour
     public void resEnd()
     {
         // Restores the score and board saved by End, undoing its clearing.
-        PlayerPrefs.SetInt("scoreNow", i);
-        PlayerPrefs.SetInt("Arr", j);
+        PlayerPrefs.SetInt("scoreNow", savedScore);
+        PlayerPrefs.SetInt("Arr", savedArr);
 
         iTween.MoveTo(end.gameObject, iTween.Hash("position", center.position, "time", 0.8f));
     }
@@ -371,8 +371,8 @@ public class Button : MonoBehaviour
     {
         // Keeps the current score and board in memory, then clears the saved copies; resEnd puts
         // them back.
-        i = PlayerPrefs.GetInt("scoreNow", 0);
-        j = PlayerPrefs.GetInt("Arr", 0);
+        savedScore = PlayerPrefs.GetInt("scoreNow", 0);
+        savedArr = PlayerPrefs.GetInt("Arr", 0);
 
         PlayerPrefs.SetInt("scoreNow", 0);
         PlayerPrefs.SetInt("Arr", 0);
