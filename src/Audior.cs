@@ -15,7 +15,7 @@ public class Audior : MonoBehaviour
 {
 
     /// <summary>
-    /// Clip array indexed as music[index] + 7 for the chime tone, and directly by i in
+    /// Clip array indexed as music[index] + 7 for the chime tone, and directly by endClip in
     /// PlayAudioEnd2, so it must hold at least as many clips as the largest value reached either
     /// way.
     /// </summary>
@@ -34,7 +34,7 @@ public class Audior : MonoBehaviour
     /// Countdown index for Listen; it plays clips from 14 down to 8 and stops once it reaches 7.
     /// </summary>
     [HideInInspector]
-    public int i = 14;
+    public int endClip = 14;
 
     /// <summary>
     /// Position of the next note in music; reset to 0 whenever the score is switched or finished.
@@ -60,13 +60,13 @@ public class Audior : MonoBehaviour
     //动画无效
     private bool isDouble;
     //harm转变为half功能板允许
-    private int num;
+    private int musicNum;
     //音乐选择
     private bool isMute;
     //静音
     public Text muteText;
     //静音显示
-    private int musicNum;
+    private int musicCount;
 
     public Text animPointText;
     public Transform animPoint;
@@ -124,15 +124,15 @@ public class Audior : MonoBehaviour
 
         animNone = new int[] { 0, 0, 0 };
 
-        musicNum = 27;
-        // Upper bound is exclusive for the int overload, so with musicNum 27 this picks 1 to 27.
-        num = UnityEngine.Random.Range(1, musicNum + 1);
+        musicCount = 27;
+        // Upper bound is exclusive for the int overload, so with musicCount 27 this picks 1 to 27.
+        musicNum = UnityEngine.Random.Range(1, musicCount + 1);
 
         if (PlayerPrefs.GetInt("MusicMode", 0) == 2)
         {
             // Mode 2 keeps the last saved score across sessions; the default 6 matches the
             // fallback branch in SwitchMusic.
-            num = PlayerPrefs.GetInt("MusicNum", 6);
+            musicNum = PlayerPrefs.GetInt("MusicNum", 6);
         }
 
         SwitchMusic();
@@ -215,8 +215,9 @@ public class Audior : MonoBehaviour
     private void SwitchMusic()
     {
         // Each case sets music and musicAnim together so their indexes stay paired; an
-        // out-of-range num falls to the same score as case 6 but num itself is saved unchanged.
-        switch (num)
+        // out-of-range musicNum falls to the same score as case 6 but musicNum itself is saved
+        // unchanged.
+        switch (musicNum)
         {
             case 1:
                 music = MusicScore.farewell;
@@ -361,7 +362,7 @@ public class Audior : MonoBehaviour
         }
 
         // Saved on every switch, so mode 2 resumes with whatever score was last shown.
-        PlayerPrefs.SetInt("MusicNum", num);
+        PlayerPrefs.SetInt("MusicNum", musicNum);
     }
 
 
@@ -443,11 +444,11 @@ public class Audior : MonoBehaviour
         timer += Time.deltaTime;
         // Fires at most once per 0.1 s, so seven notes take about 0.7 s; must be called every
         // frame to advance.
-        if (timer > 0.1f && i > 7)
+        if (timer > 0.1f && endClip > 7)
         {
             PlayAudioEnd2();
 
-            i--;
+            endClip--;
             timer = 0;
         }
     }
@@ -461,13 +462,13 @@ public class Audior : MonoBehaviour
 
         if (tone == 0)
         {
-            // Indexed directly by i with no offset, unlike PlayAudio, and played at 80% of the
-            // current volume.
-            audioSource.PlayOneShot(merge[i], volume * 0.8f);
+            // Indexed directly by endClip with no offset, unlike PlayAudio, and played at 80% of
+            // the current volume.
+            audioSource.PlayOneShot(merge[endClip], volume * 0.8f);
         }
         else
         {
-            audioSource.PlayOneShot(piano2[i], volume * 0.8f);
+            audioSource.PlayOneShot(piano2[endClip], volume * 0.8f);
 
         }
     }
@@ -515,10 +516,10 @@ public class Audior : MonoBehaviour
     /// 
     public void changeMusicNext()
     {
-        num++;
-        if (num > musicNum)
+        musicNum++;
+        if (musicNum > musicCount)
         {
-            num = 1;
+            musicNum = 1;
         }
         // Restart the new score from its first note; the old index could exceed its length.
         index = 0;
@@ -526,10 +527,10 @@ public class Audior : MonoBehaviour
     }
     public void changeMusicLast()
     {
-        num--;
-        if (num <= 0)
+        musicNum--;
+        if (musicNum <= 0)
         {
-            num = musicNum;
+            musicNum = musicCount;
         }
         index = 0;
         SwitchMusic();
@@ -544,7 +545,7 @@ public class Audior : MonoBehaviour
                 break;
             case 1:
                 // Random mode may pick the same score again.
-                num = UnityEngine.Random.Range(1, musicNum + 1);
+                musicNum = UnityEngine.Random.Range(1, musicCount + 1);
                 SwitchMusic();
                 index = 0;
                 break;

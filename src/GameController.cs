@@ -271,7 +271,7 @@ public class GameController : MonoBehaviour, IPointerDownHandler, IDragHandler
                 isEnd=false;
                 // Resets the audio state for the end sound when an undo leaves the game-over
                 // state.
-                audior.i=14;//结束音频
+                audior.endClip=14;//结束音频
                 GetComponent<Button>().resEnd();//还原虚化面板
             }
             core.Revocation();//还原上一步游戏数组
