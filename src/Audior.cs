@@ -502,12 +502,8 @@ public class Audior : MonoBehaviour
             }
         }
 
-        int mute;
-
         // Stored inverted: 0 means muted, matching the read in Awake.
-        mute = isMute == true ? 0 : 1;
-
-        PlayerPrefs.SetInt("mute", mute);
+        PlayerPrefs.SetInt("mute", isMute == true ? 0 : 1);
     }
 
     /// <summary>

@@ -80,7 +80,7 @@ public class ColorStyle : MonoBehaviour
         // 255f is about 0.243.
         colorAreaBlue = new Color((float)62 / 255, (float)203 / 255, (float)209 / 255);
         colorButtonBlue = new Color((float)130 / 255, (float)218 / 255, (float)221 / 255);
-        colorMapBlue = new Color((float)213 / 255, (float)1, (float)254 / 255);
+        colorMapBlue = new Color((float)213 / 255, 1, (float)254 / 255);
         colorPanelBlue = new Color((float)69 / 255, (float)167 / 255, (float)167 / 255);
         colorTextBlue = new Color(1, 1, 1);
         #endregion

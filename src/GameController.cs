@@ -157,11 +157,11 @@ public class GameController : MonoBehaviour, IPointerDownHandler, IDragHandler
     {
         for(int r=0;r<4;r++){
             for(int c=0;c<4;c++){
-                int? number;Location? loc;
-                number=PlayerPrefs.GetInt("Arr"+r.ToString()+c.ToString(),0);
-                core.GenerateSaveNumber(number.Value,out loc,r,c);
-                if(number.Value==0) continue;//空位不生成方块
-                NumberSprite spriteItem=CreateNumberSprite(loc.Value,number.Value);//在存档位置创建一个节点组件
+                Location? loc;
+                int number=PlayerPrefs.GetInt("Arr"+r.ToString()+c.ToString(),0);
+                core.GenerateSaveNumber(number,out loc,r,c);
+                if(number==0) continue;//空位不生成方块
+                NumberSprite spriteItem=CreateNumberSprite(loc.Value,number);//在存档位置创建一个节点组件
                 spriteArray[r, c]=spriteItem;
                 spriteItem.CreateEffect();
             }
