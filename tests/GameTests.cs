@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of the game, each through scene 0 as the example builds it.</summary>
+/// <summary>What the player does, each through scene 0 as the example builds it.</summary>
 public class GameTests
 {
     const string Full = "2 4 2 4|4 2 4 2|8 16 8 16|. 32 64 128";
